@@ -159,8 +159,7 @@ public class Scene
                     apply.GetComponent<UIButton>().Click();
                     break;
                 case "click":
-                    object target = type.GetField(words[1])?.GetValue(component);
-                    GameObject clicked = target as GameObject ?? (target as Component)?.gameObject;
+                    GameObject clicked = ObjectOf(type.GetField(words[1])?.GetValue(component));
                     if (clicked == null || !clicked.activeInHierarchy)
                     {
                         return $"no shown object '{words[1]}' to click";
@@ -257,7 +256,7 @@ public class Scene
 
     static string Describe(object value)
     {
-        GameObject o = value as GameObject ?? (value as Component)?.gameObject;
+        GameObject o = ObjectOf(value);
         string shown = o == null ? "" : (o.activeSelf ? "shown" : "hidden") + (o.GetComponent<Toggle>() is Toggle toggle ? (toggle.isOn ? ", on" : ", off") : "");
         return value switch
         {
@@ -270,6 +269,12 @@ public class Scene
             UnityEngine.Object asset when shown == "" => asset.name,
             _ => shown == "" ? value?.ToString() : shown,
         };
+    }
+
+    /// <summary>The object that a field's value is or sits on, or null.</summary>
+    static GameObject ObjectOf(object value)
+    {
+        return value as GameObject ?? (value as Component)?.gameObject;
     }
 
     static string Rgb(Color c)
