@@ -24,13 +24,12 @@ public class SectionManager1_2_2 : Section
     protected override void onSettingsChange()
     {
         float newOpacity = 1;
-        // The value is contrast despite the variable name.
-        float newBrightness = WorldManager.Instance.Contrast;
-        if (newBrightness >= 0.6)
+        float newContrast = WorldManager.Instance.Contrast;
+        if (newContrast >= 0.6)
         {
             // Contrast 0.6 keeps the image opaque, 0.8 gives 0.25, and from 0.8 up it turns fully
             // transparent.
-            newOpacity = Utilities.Remap(newBrightness, 0.6f, 1, 1f, -0.5f);
+            newOpacity = Utilities.Remap(newContrast, 0.6f, 1, 1f, -0.5f);
         }
 
         Color newColor = leftImage.color;

@@ -36,11 +36,11 @@ public class SectionManager1_4_5 : Section
     protected override void onSettingsChange()
     {
         float newOpacity = 1;
-        float newBrightness = WorldManager.Instance.Contrast;
-        if (newBrightness >= 0.6)
+        float newContrast = WorldManager.Instance.Contrast;
+        if (newContrast >= 0.6)
         {
             // Contrast 0.6 keeps the image opaque and from 0.8 up it is fully transparent.
-            newOpacity = Utilities.Remap(newBrightness, 0.6f, 1, 1f, -0.5f);
+            newOpacity = Utilities.Remap(newContrast, 0.6f, 1, 1f, -0.5f);
         }
 
         Color newColor = image.color;
