@@ -24,15 +24,15 @@ public class SectionManager1_1_5 : Section
     {
         // Brightness 0 gives 1, 0.5 gives 0, 1 gives -1; the activator reaches 0.3 only at
         // brightness 0.35 or below.
-        float buttonOpacity = Utilities.Remap(WorldManager.Instance.Brightness,0f,1f,1f,-1f);
+        float activatorOpacity = Utilities.Remap(WorldManager.Instance.Brightness,0f,1f,1f,-1f);
         // Brightness 0 gives -1, 0.5 gives 0.5, 1 gives 2; the apply button reaches 0.3 only from
         // about brightness 0.43.
-        float cameraOpacity = Utilities.Remap(WorldManager.Instance.Brightness,0f,1f,-1f,2f);
-        applyActivator.GetComponent<CanvasGroup>().alpha = buttonOpacity;
-        applyButton.GetComponent<CanvasGroup>().alpha = cameraOpacity;
+        float applyOpacity = Utilities.Remap(WorldManager.Instance.Brightness,0f,1f,-1f,2f);
+        applyActivator.GetComponent<CanvasGroup>().alpha = activatorOpacity;
+        applyButton.GetComponent<CanvasGroup>().alpha = applyOpacity;
         applyButton.GetComponent<UIButton>().UpdateStartAlpha();
 
-        if (buttonOpacity >= 0.3f)
+        if (activatorOpacity >= 0.3f)
         {
             // An already switched-on toggle is not touched here, so its state survives while it
             // stays visible enough.
@@ -48,11 +48,11 @@ public class SectionManager1_1_5 : Section
 
         // Apply needs both the activator toggle on and the button at least 0.3 opaque, so the
         // toggle must be set at low brightness before raising it.
-        if (applyActivator.GetComponentInChildren<UIToggle>(true).IsOn == true && cameraOpacity >= 0.3f)
+        if (applyActivator.GetComponentInChildren<UIToggle>(true).IsOn == true && applyOpacity >= 0.3f)
         {
             applyBehaviour.isInteractable = true;
         }
-        else if (applyActivator.GetComponentInChildren<UIToggle>(true).IsOn == false || cameraOpacity <= 0.3f)
+        else if (applyActivator.GetComponentInChildren<UIToggle>(true).IsOn == false || applyOpacity <= 0.3f)
         {
             applyBehaviour.isInteractable = false;
         }
