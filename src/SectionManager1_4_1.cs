@@ -16,8 +16,7 @@ public class SectionManager1_4_1 : Section
     protected override void StartCall()
     {
         // The colour value is kept in step with the other 1_4 sections.
-        Color newcolor = new Color32(17,16,48,255);
-        Camera.main.GetComponent<Camera>().backgroundColor = newcolor;
+        Camera.main.backgroundColor = new Color32(17,16,48,255);
         Camera.main.GetComponent<AnalogGlitch>().enabled = true;
     }
 

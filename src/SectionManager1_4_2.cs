@@ -13,8 +13,7 @@ public class SectionManager1_4_2 : Section
     protected override void StartCall()
     {
         // Background colour matching the other 1_4 sections; this level reacts to no settings.
-        Color newcolor = new Color32(17,16,48,255);
-        Camera.main.GetComponent<Camera>().backgroundColor = newcolor;
+        Camera.main.backgroundColor = new Color32(17,16,48,255);
     }
     void Update()
     {

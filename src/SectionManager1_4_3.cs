@@ -14,8 +14,7 @@ public class SectionManager1_4_3 : Section
     protected override void StartCall()
     {
         // Same fixed background colour as the other 1_4 sections.
-        Color newcolor = new Color32(17,16,48,255);
-        Camera.main.GetComponent<Camera>().backgroundColor = newcolor;
+        Camera.main.backgroundColor = new Color32(17,16,48,255);
     }
 
     protected override void onSettingsChange()

@@ -13,8 +13,7 @@ public class SectionManager1_4_4 : Section
 
     protected override void StartCall()
     {
-        Color newcolor = new Color32(17,16,48,255);
-        Camera.main.GetComponent<Camera>().backgroundColor = newcolor;
+        Camera.main.backgroundColor = new Color32(17,16,48,255);
     }
 
     protected override void onSettingsChange()

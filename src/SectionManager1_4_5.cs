@@ -20,8 +20,7 @@ public class SectionManager1_4_5 : Section
 
     protected override void StartCall()
     {
-        Color newcolor = new Color32(17,16,48,255);
-        Camera.main.GetComponent<Camera>().backgroundColor = newcolor;
+        Camera.main.backgroundColor = new Color32(17,16,48,255);
     }
     void Update()
     {
